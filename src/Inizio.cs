@@ -18,10 +18,10 @@ public class Inizio : MonoBehaviour {
 
 
 	/// <summary>
-	/// GetKey is true on every frame the key is held, not only on the frame it is pressed.
+	/// Escape is read only on the frame it is pressed, so a key still held from a round does not quit.
 	/// </summary>
 	void Update(){
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Chiude ();
 		}
 		if (Input.GetKey (KeyCode.Space)) {
