@@ -30,9 +30,10 @@ public class GameTests : IDisposable {
 		}
 	}
 
+	// Runs frames until done, for at most a thousand.
 	static int Until (Func<bool> done) {
 		int frames = 0;
-		for (; !done (); frames++) {
+		for (; !done () && frames < 1000; frames++) {
 			SceneManager.Frame ();
 		}
 		return frames;
@@ -148,6 +149,7 @@ public class GameTests : IDisposable {
 		Assert.InRange (spawned + frames, 192, 194);
 		Assert.InRange (At ("Background").x, 18.9f, 19.1f);
 		Assert.Equal (5 - 0.06f * frames, At ("Column").x, 3);
+		Assert.InRange (spawned + frames + Until (() => At ("Column", 1).x > 0), 298, 302);
 	}
 
 	[Fact]
