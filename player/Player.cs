@@ -92,12 +92,13 @@ public static class Player {
 	// Presses a UI button: calls METHOD on an active behaviour that has it, then runs one frame.
 	public static void Click (string method) {
 		var button = SceneManager.objects.Where (g => g.activeSelf).SelectMany (g => g.GetComponents<MonoBehaviour> ())
-			.FirstOrDefault (b => b.GetType ().GetMethod (method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null);
-		if (button == null) {
+			.Select (b => (behaviour: b, press: b.GetType ().GetMethod (method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)))
+			.FirstOrDefault (b => b.press != null);
+		if (button.press == null) {
 			Console.WriteLine ("no button does " + method);
 			return;
 		}
-		button.GetType ().GetMethod (method).Invoke (button, null);
+		button.press.Invoke (button.behaviour, null);
 		SceneManager.Frame ();
 	}
 

@@ -273,16 +273,26 @@ namespace UnityEngine.SceneManagement {
 
 		static void Send (IEnumerable<MonoBehaviour> behaviours, string message, params object[] args) {
 			foreach (var b in behaviours) {
-				var m = b.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (m != null) {
-					m.Invoke (b, args);
-				}
+				Call (b, message, args);
+			}
+		}
+
+		static void Call (MonoBehaviour b, string message, params object[] args) {
+			var m = b.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (m != null) {
+				m.Invoke (b, args);
 			}
 		}
 
 		static void Wake () {
-			Send (Behaviours (true).Where (b => !b.woke && (b.woke = true)), "Awake");
-			Send (Behaviours ().Where (b => !b.started && (b.started = true)), "Start");
+			foreach (var b in Behaviours (true).Where (b => !b.woke)) {
+				b.woke = true;
+				Call (b, "Awake");
+			}
+			foreach (var b in Behaviours ().Where (b => !b.started)) {
+				b.started = true;
+				Call (b, "Start");
+			}
 		}
 
 		// Moves each body by its velocity, then tells both objects of each pair of boxes that began to overlap.
