@@ -33,8 +33,9 @@ public class Salto1 : MonoBehaviour {
 		// released, it moves back up.
 		if ((Input.GetMouseButton (0) || Input.GetKey (KeyCode.Space)) && transform.position.y > -5) {
 			person1.velocity = vel1;
-		} else if (person1.position == pos1) {
+		} else if (person1.position.y >= pos1.y) {
 			person1.velocity = Vector2.zero;
+			person1.position = pos1;
 		} else {
 			person1.velocity = -vel1;
 		}

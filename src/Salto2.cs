@@ -28,8 +28,9 @@ public class Salto2 : MonoBehaviour {
 		// Works like Salto1, but moves up while held, with a limit of y 5.
 		if ((Input.GetMouseButton (0) || Input.GetKey (KeyCode.Space)) && transform.position.y < 5) {
 			person2.velocity = vel2;
-		} else if (person2.position == pos2) {
+		} else if (person2.position.y <= pos2.y) {
 			person2.velocity = Vector2.zero;
+			person2.position = pos2;
 		} else {
 			person2.velocity = -vel2;
 		}

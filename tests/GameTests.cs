@@ -102,6 +102,11 @@ public class GameTests : IDisposable {
 			Assert.Equal (-3.5f, At ("Person2").y, 3);
 			Assert.True (Find ("Person1").GetComponent<Rigidbody2D> ().velocity == Vector2.zero && Find ("Person2").GetComponent<Rigidbody2D> ().velocity == Vector2.zero);
 		}
+		// Let go where the steps do not land on the start point, each still stops there.
+		Place ("Person1", 0, -5, 3.45f);
+		Place ("Person2", 0, -5, -3.45f);
+		Run (5);
+		Assert.True (At ("Person1") == new Vector2 (-5, 3.5f) && At ("Person2") == new Vector2 (-5, -3.5f));
 	}
 
 	[Fact]
