@@ -20,7 +20,7 @@ namespace UnityEngine {
 		public static Vector2 operator - (Vector2 a) { return new Vector2 (-a.x, -a.y); }
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator * (Vector2 a, float f) { return new Vector2 (a.x * f, a.y * f); }
-		// Equal within a small tolerance, so a body moved away and back again meets its start point.
+		// Equal within a small tolerance, as float positions seldom match exactly.
 		public static bool operator == (Vector2 a, Vector2 b) { return Math.Abs (a.x - b.x) < 1e-3f && Math.Abs (a.y - b.y) < 1e-3f; }
 		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
