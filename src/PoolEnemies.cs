@@ -45,16 +45,15 @@ public class PoolEnemies : MonoBehaviour {
 		if (timeSinceLastEnemySpawned >= spawnEnemyRate) {
 			timeSinceLastEnemySpawned = 0f;
 
-			// These values are used as Y coordinates: the upper lane gets 1 to 4 and the lower
-			// lane gets -4 to -1.
-			float speedEnemy1 = Random.Range (Enemy1MinY, Enemy1MaxY);
-			float speedEnemy2 = Random.Range (Enemy2MinY, Enemy2MaxY);
+			// The upper lane gets a y from 1 to 4 and the lower lane one from -4 to -1.
+			float Enemy1SpawnYPosition = Random.Range (Enemy1MinY, Enemy1MaxY);
+			float Enemy2SpawnYPosition = Random.Range (Enemy2MinY, Enemy2MaxY);
 
 			float Enemy1SpawnXPosition = Random.Range (EnemyMinX, EnemyMaxX);
 			float Enemy2SpawnXPosition = Random.Range (EnemyMinX, EnemyMaxX);
 
-			Enemy1 [currentEnemies].transform.position = new Vector2 (Enemy1SpawnXPosition, speedEnemy1);
-			Enemy2 [currentEnemies].transform.position = new Vector2 (Enemy2SpawnXPosition, speedEnemy2);
+			Enemy1 [currentEnemies].transform.position = new Vector2 (Enemy1SpawnXPosition, Enemy1SpawnYPosition);
+			Enemy2 [currentEnemies].transform.position = new Vector2 (Enemy2SpawnXPosition, Enemy2SpawnYPosition);
 			// The index goes round in order, so the sixth spawn reuses the first enemy (index 4
 			// goes back to 0).
 			currentEnemies++;
