@@ -1,4 +1,4 @@
-// One test a job of the scripts, each through the player's scenes and the stand-in's frame loop.
+// A test for each thing the scripts do, each through the player's scenes and the stand-in's frame loop.
 // The scripts share static state, so all tests stand in this one class and run one at a time.
 using System;
 using System.IO;
